@@ -123,6 +123,7 @@ namespace DUpdateder
             {
 
             }
+            Program.LoadCurVer();
 
             Working = false;
         }

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using DUpdateder.Properties;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+namespace DUpdateder.Tests
+{
+    // The launcher works in the working folder: each test runs in an empty one of its own.
+    public class LauncherTests : IDisposable
+    {
+        readonly string oldFolder = Environment.CurrentDirectory;
+        readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public LauncherTests()
+        {
+            Directory.CreateDirectory(folder);
+            Environment.CurrentDirectory = folder;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = oldFolder;
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void LoadCurVerReadsVersionTxtOrLeavesItEmpty()
+        {
+            Program.LoadCurVer();
+            Assert.Equal("", Program.CurVer);
+
+            File.WriteAllText("version.txt", "Current Version: 1.0");
+            Program.LoadCurVer();
+            Assert.Equal("Current Version: 1.0", Program.CurVer);
+        }
+
+        [Fact]
+        public void GuaranteeONScripterWritesTheEngineFontAndSdl()
+        {
+            using (var launcher = new Launcher())
+            {
+                launcher.GuaranteeONScripter();
+            }
+
+            Assert.Equal(Resources.DEATH, File.ReadAllBytes("onscripter-en.exe"));
+            Assert.Equal(Resources._default, File.ReadAllBytes("default.ttf"));
+            Assert.Equal(Resources.SDL, File.ReadAllBytes("SDL.dll"));
+        }
+
+        [Fact]
+        public void ExtractZipFileAppliesThePatchRules()
+        {
+            File.WriteAllText("arc1.nsa", "old");
+            File.WriteAllText("DEATH.exe", "running launcher");
+            using (var zip = new ZipOutputStream(File.Create("update.zip")))
+            {
+                foreach (var name in new[] { "new.txt", "arc1.nsa", "sub/file.txt", "DEATH.exe", "../outside.txt" })
+                {
+                    zip.PutNextEntry(new ZipEntry(name));
+                    var data = System.Text.Encoding.ASCII.GetBytes("patched " + name);
+                    zip.Write(data, 0, data.Length);
+                }
+            }
+
+            using (var launcher = new Launcher())
+            {
+                launcher.ExtractZipFile("update.zip", null, Environment.CurrentDirectory);
+            }
+
+            Assert.Equal("patched new.txt", File.ReadAllText("new.txt"));
+            Assert.Equal("patched arc1.nsa", File.ReadAllText("arc1.nsa"));
+            Assert.Equal("patched sub/file.txt", File.ReadAllText(Path.Combine("sub", "file.txt")));
+            Assert.Equal("running launcher", File.ReadAllText("DEATH.exe"));
+            Assert.False(File.Exists(Path.Combine("..", "outside.txt")));
+        }
+    }
+}
