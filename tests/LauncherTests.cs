@@ -6,7 +6,8 @@ using Xunit;
 
 namespace DUpdateder.Tests
 {
-    // The launcher works in the working folder: each test runs in an empty one of its own.
+    // The launcher works in the working folder: each test runs in an empty game folder of its own,
+    // inside a temporary folder that also catches what climbs out of it.
     public class LauncherTests : IDisposable
     {
         readonly string oldFolder = Environment.CurrentDirectory;
@@ -14,8 +15,8 @@ namespace DUpdateder.Tests
 
         public LauncherTests()
         {
-            Directory.CreateDirectory(folder);
-            Environment.CurrentDirectory = folder;
+            Directory.CreateDirectory(Path.Combine(folder, "game"));
+            Environment.CurrentDirectory = Path.Combine(folder, "game");
         }
 
         public void Dispose()
@@ -72,7 +73,7 @@ namespace DUpdateder.Tests
             Assert.Equal("patched arc1.nsa", File.ReadAllText("arc1.nsa"));
             Assert.Equal("patched sub/file.txt", File.ReadAllText(Path.Combine("sub", "file.txt")));
             Assert.Equal("running launcher", File.ReadAllText("DEATH.exe"));
-            Assert.False(File.Exists(Path.Combine("..", "outside.txt")));
+            Assert.False(File.Exists(Path.Combine(folder, "outside.txt")));
         }
     }
 }
