@@ -112,9 +112,16 @@ namespace DUpdateder
         {
             Download_Total = 0;
             Download_Finished = 0;
+            if (e.Error != null || e.Cancelled)
+            {
+                MessageBox.Show("ERROR: Could not download the update.\r\n" + e.Error?.Message);
+                Working = false;
+                return;
+            }
             ExtractZipFile("update.zip", null, Environment.CurrentDirectory);
             File.Delete("update.zip");
-            File.Delete("version.txt");
+            if (File.Exists("new.txt"))
+                File.Delete("version.txt");
             try
             {
                 File.Move("new.txt", "version.txt");
@@ -202,7 +209,7 @@ namespace DUpdateder
 
             if (Working)
             {
-                pb_update.Maximum = Download_Total;
+                pb_update.Maximum = Math.Max(Download_Total, Download_Finished);
                 pb_update.Value = Download_Finished;
 
                 if (bt_play.Enabled)

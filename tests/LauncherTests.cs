@@ -1,5 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
 using DUpdateder.Properties;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
@@ -74,6 +79,36 @@ namespace DUpdateder.Tests
             Assert.Equal("patched sub/file.txt", File.ReadAllText(Path.Combine("sub", "file.txt")));
             Assert.Equal("running launcher", File.ReadAllText("DEATH.exe"));
             Assert.False(File.Exists(Path.Combine(folder, "outside.txt")));
+        }
+
+        [Fact]
+        public void FailedDownloadAndUnknownSizeLeaveTheLauncherWorking()
+        {
+            File.WriteAllText("version.txt", "Current Version: 1.0");
+            File.WriteAllText("update.zip", "");
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (var launcher = new Launcher())
+            using (var closer = new Timer { Interval = 100, Enabled = true })
+            {
+                // closes the error's message box
+                closer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                        if (form != launcher)
+                            form.Close();
+                };
+                typeof(Launcher).GetField("Working", flags).SetValue(launcher, true);
+                typeof(Launcher).GetMethod("Downloader_DownloadFileCompleted", flags).Invoke(launcher,
+                    new object[] { null, new AsyncCompletedEventArgs(new WebException("Connection refused"), false, null) });
+                Assert.False((bool)typeof(Launcher).GetField("Working", flags).GetValue(launcher));
+                Assert.Equal("Current Version: 1.0", File.ReadAllText("version.txt"));
+
+                // a server that sends no length: the size is -1 while bytes arrive
+                typeof(Launcher).GetField("Working", flags).SetValue(launcher, true);
+                typeof(Launcher).GetField("Download_Total", flags).SetValue(launcher, -1);
+                typeof(Launcher).GetField("Download_Finished", flags).SetValue(launcher, 100);
+                typeof(Launcher).GetMethod("timer1_Tick", flags).Invoke(launcher, new object[] { null, EventArgs.Empty });
+            }
         }
     }
 }
