@@ -81,10 +81,10 @@ namespace DUpdateder
         {
             _old = _old.Replace("Current Version: ", "");
             _new = _new.Replace("Current Version: ", "");
-            string asdf = "There is a new version available\r\n\r\n" +
-                          "Current version: " + _old + "\r\n" +
-                          "New version: " + _new + "\r\n\r\nUpdate?";
-            DialogResult result = MessageBox.Show(asdf, "Update?", MessageBoxButtons.YesNo);
+            string message = "There is a new version available\r\n\r\n" +
+                             "Current version: " + _old + "\r\n" +
+                             "New version: " + _new + "\r\n\r\nUpdate?";
+            DialogResult result = MessageBox.Show(message, "Update?", MessageBoxButtons.YesNo);
 
             if (result == DialogResult.Yes)
             {
